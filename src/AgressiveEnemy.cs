@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class AgressiveEnemy : MonoBehaviour {
+
+	private Rigidbody2D disRidgit;
+	private GameObject playa;
+	public float speed;
+	public float upSpeed;
+	public bool saddened;
+
+	// Use this for initialization
+	void Start () 
+	{
+		playa = GameObject.FindGameObjectWithTag("Player");
+		disRidgit = GetComponent<Rigidbody2D>();
+		saddened = false;
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		if(saddened == false)
+		{
+			// Homes in on the player until the player is level with or past it in x.
+			transform.position = Vector3.MoveTowards(transform.position, playa.transform.position, speed * Time.deltaTime);
+		}
+		else
+		{
+			disRidgit.velocity = transform.right * -speed;
+		}
+		// Once set, this is never cleared, so the enemy keeps moving left from then on.
+		if(playa.transform.position.x >= transform.position.x)
+		{
+			saddened = true;
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Projectile : MonoBehaviour {
+
+	private Rigidbody2D disRidgit;
+	public float speed;
+
+
+	// Use this for initialization
+	void Start () 
+	{
+		disRidgit = GetComponent<Rigidbody2D>();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		// Velocity is set every frame, so the projectile keeps a constant speed along its own
+		// right axis.
+		disRidgit.velocity = transform.right * -speed;
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class TrapEnemy : MonoBehaviour {
+
+	GameObject playa;
+	public float speed;
+	public float inRange;
+	private Rigidbody2D disRidgit;
+	public GameObject enemeh;
+
+
+	// Use this for initialization
+	void Start () 
+	{
+		playa = GameObject.FindGameObjectWithTag("Player");
+		disRidgit = GetComponent<Rigidbody2D>();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		disRidgit.velocity = transform.right * -speed;
+		// Replaced by the enemeh prefab once the player comes within inRange.
+		if(Vector2.Distance(transform.position, playa.transform.position)<inRange) 
+		{
+			Instantiate(enemeh, transform.position, transform.rotation);
+			Destroy(this.gameObject);
+		}
+	}
+}

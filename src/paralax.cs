@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class paralax : MonoBehaviour {
+
+	private Rigidbody2D disRidgit;
+	public float speed;
+	public float goal;
+	
+	// Use this for initialization
+	void Start () 
+	{
+		disRidgit = GetComponent<Rigidbody2D>();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		disRidgit.velocity = transform.right * -speed;
+		// Wraps to x = 19 once goal is reached, giving an endless scroll; z resets to 0.
+		if(transform.position.x <= goal)
+		{
+			transform.position = new Vector3(19,transform.position.y);
+		}
+	}
+}

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 Scenes.Register();
 Engine.Load(0);
-Scenes.Play(0);
+Engine.Frame(0);
 Show();
 string line;
 while (!Application.quit && (line = Console.ReadLine()) != null)
@@ -26,7 +26,7 @@ while (!Application.quit && (line = Console.ReadLine()) != null)
 	}
 	else
 	{
-		Console.WriteLine("commands: KEYS SECONDS (keys: any of W A S D, or - for none; e.g. D 1.5) or click NAME");
+		Console.WriteLine("commands: KEYS SECONDS (keys W A S D or -, e.g. D 1.5) or click NAME");
 		continue;
 	}
 	Show();

@@ -1,17 +1,14 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// A UI button: pressing it calls what its Unity button's On Click list would.
-public class Button : Component
-{
-	public System.Action onClick;
-}
-
-// The host's part: the game's scenes by build index, as the Unity editor would hold them, and how the
-// host presses a button and lets time pass.
+// The host's part: the game's scenes by build index, pressing a button and letting time pass.
 public static class Scenes
 {
+	// A button's object and what its On Click list calls.
+	static readonly Dictionary<GameObject, System.Action> buttons = new();
+
 	public static void Register()
 	{
 		Engine.scenes[0] = Menu;
@@ -23,31 +20,25 @@ public static class Scenes
 	// Presses the button NAME of the scene; one that is hidden or not there is refused (false).
 	public static bool Click(string name)
 	{
-		var button = Engine.objects.Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b?.gameObject.name == name);
-		if (button == null || !button.gameObject.activeSelf) return false;
-		button.onClick();
-		Settle(Engine.Frame(0));
+		var button = Engine.objects.FirstOrDefault(o => o.name == name && buttons.ContainsKey(o));
+		if (button == null || !button.activeSelf) return false;
+		buttons[button]();
+		Play(0.02f);
 		return true;
 	}
 
-	// Runs frames of 0.02 s for that much game time.
+	// Runs frames of 0.02 s for that much game time; a scene that a frame loads gets its first frame.
 	public static void Play(float seconds)
 	{
 		bool loaded = false;
 		for (int frame = 0; frame < System.Math.Round(seconds / 0.02f); frame++) loaded = Engine.Frame(0.02f);
-		Settle(loaded);
-	}
-
-	// A scene that a frame loads gets its first frame.
-	static void Settle(bool loaded)
-	{
 		while (loaded) loaded = Engine.Frame(0);
 	}
 
 	static GameObject AddButton(string name, System.Action onClick)
 	{
 		var button = new GameObject(name);
-		button.AddComponent<Button>().onClick = onClick;
+		buttons[button] = onClick;
 		return button;
 	}
 
@@ -106,47 +97,43 @@ public static class Scenes
 		manager.timer.AddComponent<Image>();
 		manager.highTime = 100;
 		manager.instaTime = manager.reloadTime = 3;
-		var normal = Enemy<NormalEnemy>("Normal");
-		normal.speed = 2;
-		manager.normEnemy = normal.gameObject;
-		var aggressive = Enemy<AgressiveEnemy>("Aggressive");
-		aggressive.speed = 2.5f;
-		var trap = Enemy<TrapEnemy>("Trap");
-		trap.speed = 1;
-		trap.inRange = 3;
-		trap.enemeh = aggressive.gameObject;
-		manager.fastEnemy = trap.gameObject;
-		var stagnant = Enemy<StagnantEnemy>("Stagnant");
-		stagnant.speed = 0.5f;
-		stagnant.reloadTime = 1;
-		stagnant.reloadCount = 2;
-		stagnant.proj = Enemy<Projectile>("Projectile").gameObject;
-		stagnant.proj.GetComponent<Projectile>().speed = 4;
-		stagnant.FP1 = FirePoint("FP1", stagnant, 30);
-		stagnant.FP2 = FirePoint("FP2", stagnant, 0);
-		stagnant.FP3 = FirePoint("FP3", stagnant, -30);
-		manager.stagEnemy = stagnant.gameObject;
-		var random = Enemy<RandomEnemy>("Random");
-		random.speed = 1.5f;
-		random.upspeed = 2;
-		manager.randEnemy = random.gameObject;
-
-		var falling = Enemy<FallingEnemy>("Falling", false);
-		falling.speed = 2;
-		falling.transform.position = new Vector3(-6, 4.5f);
+		manager.normEnemy = Enemy<NormalEnemy>("Normal", normal => normal.speed = 2);
+		manager.fastEnemy = Enemy<TrapEnemy>("Trap", trap =>
+		{
+			trap.speed = 1;
+			trap.inRange = 3;
+			trap.enemeh = Enemy<AgressiveEnemy>("Aggressive", aggressive => aggressive.speed = 2.5f);
+		});
+		manager.stagEnemy = Enemy<StagnantEnemy>("Stagnant", stagnant =>
+		{
+			stagnant.speed = 0.5f;
+			stagnant.reloadTime = 1;
+			stagnant.reloadCount = 2;
+			stagnant.proj = Enemy<Projectile>("Projectile", projectile => projectile.speed = 4);
+			stagnant.FP1 = FirePoint("FP1", stagnant, 30);
+			stagnant.FP2 = FirePoint("FP2", stagnant, 0);
+			stagnant.FP3 = FirePoint("FP3", stagnant, -30);
+		});
+		manager.randEnemy = Enemy<RandomEnemy>("Random", random =>
+		{
+			random.speed = 1.5f;
+			random.upspeed = 2;
+		});
+		Enemy<FallingEnemy>("Falling", falling => falling.speed = 2, false).transform.position = new Vector3(-6, 4.5f);
 		var health = new GameObject("Health") { tag = "Health" };
 		health.AddComponent<Collider2D>();
 		health.transform.position = new Vector3(-2, -2);
 	}
 
 	// Every enemy and projectile: tagged Enemy, with a body, a collider and a time limit; a prefab unless said.
-	static T Enemy<T>(string name, bool prefab = true) where T : MonoBehaviour, new()
+	static GameObject Enemy<T>(string name, System.Action<T> set, bool prefab = true) where T : MonoBehaviour, new()
 	{
 		var enemy = new GameObject(name, null, prefab) { tag = "Enemy" };
 		enemy.AddComponent<Rigidbody2D>();
 		enemy.AddComponent<Collider2D>();
 		enemy.AddComponent<EnemyTimeLimit>().timeLmt = 10;
-		return enemy.AddComponent<T>();
+		set(enemy.AddComponent<T>());
+		return enemy;
 	}
 
 	// A fire point ahead of the enemy, turned so that its projectiles fly apart.

@@ -11,19 +11,17 @@ namespace UnityEngine
 {
 	public enum KeyCode { A, D, S, W }
 
-	public struct Vector2
+	public struct Vector2(float x, float y)
 	{
-		public float x, y;
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public float x = x, y = y;
 		public static Vector2 zero => default;
-		public static float Distance(Vector2 a, Vector2 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
+		public static float Distance(Vector2 a, Vector2 b) => float.Hypot(a.x - b.x, a.y - b.y);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 	}
 
-	public struct Vector3
+	public struct Vector3(float x, float y, float z = 0)
 	{
-		public float x, y, z;
-		public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
+		public float x = x, y = y, z = z;
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -103,7 +101,6 @@ namespace UnityEngine
 			{
 				var clone = (Component)component.MemberwiseCopy();
 				clone.gameObject = copy;
-				if (clone is MonoBehaviour behaviour) behaviour.started = false;
 				copy.components.Add(clone);
 				copies[component] = clone;
 			}
@@ -122,7 +119,7 @@ namespace UnityEngine
 
 	public class Transform : Component
 	{
-		public Transform parent { get; internal set; }
+		public Transform parent;
 		internal readonly List<Transform> children = new();
 		public Vector3 localPosition;
 		public Quaternion rotation;
@@ -172,10 +169,9 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour { }
 
-	public class WaitForSeconds
+	public class WaitForSeconds(float seconds)
 	{
-		public readonly float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+		public readonly float seconds = seconds;
 	}
 
 	public static class Time
@@ -185,8 +181,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random();
-		public static void InitState(int seed) => generator = new System.Random(seed);
+		static System.Random generator = new();
+		public static void InitState(int seed) => generator = new(seed);
 		public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
 		public static int Range(int min, int max) => generator.Next(min, max);
 
@@ -219,12 +215,12 @@ namespace UnityEngine
 		public static void Quit() => quit = true;
 	}
 
-	// The host's side: the scene, the scenes by build index, the view and the frame.
+	// The host's side.
 	public static class Engine
 	{
 		public static readonly List<GameObject> objects = new();
 		public static readonly Dictionary<int, Action> scenes = new();
-		public static Vector2 view = new Vector2(9, 5);
+		public static Vector2 view = new(9, 5);
 		internal static readonly List<Routine> routines = new();
 		internal static readonly HashSet<GameObject> doomed = new();
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new();
@@ -254,11 +250,8 @@ namespace UnityEngine
 			foreach (var b in behaviours) Call(b, "Update");
 			foreach (var r in routines.ToList())
 				if (routines.Contains(r) && r.due <= Time.time) Resume(r);
-			foreach (var o in objects.Where(o => o.activeSelf && o.GetComponent<Rigidbody2D>() != null))
-			{
-				Vector2 v = o.GetComponent<Rigidbody2D>().velocity;
-				o.transform.position += new Vector3(v.x, v.y) * dt;
-			}
+			foreach (var o in objects.Where(o => o.activeSelf))
+				if (o.GetComponent<Rigidbody2D>() is Rigidbody2D body) o.transform.position += new Vector3(body.velocity.x, body.velocity.y) * dt;
 			var colliders = objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider2D>()).Where(c => c != null).ToList();
 			foreach (var a in colliders)
 				foreach (var b in colliders)

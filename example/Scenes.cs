@@ -131,7 +131,7 @@ public static class Scenes
 		var enemy = new GameObject(name, null, prefab) { tag = "Enemy" };
 		enemy.AddComponent<Rigidbody2D>();
 		enemy.AddComponent<Collider2D>();
-		enemy.AddComponent<EnemyTimeLimit>().timeLmt = 10;
+		enemy.AddComponent<EnemyTimeLimit>().timeLmt = 15;
 		set(enemy.AddComponent<T>());
 		return enemy;
 	}

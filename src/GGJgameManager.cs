@@ -42,15 +42,15 @@ public class GGJgameManager : MonoBehaviour {
 			{
 				Instantiate(normEnemy,new Vector3(8f, randInsta, 0f), Quaternion.identity);
 			}
-			else if(what2Insta >= 26 && what2Insta <= 50)
+			else if(what2Insta > 25 && what2Insta <= 50)
 			{
 				Instantiate(fastEnemy,new Vector3(8f, randInsta, 0f), Quaternion.identity);
 			}
-			else if(what2Insta >= 51 && what2Insta <= 75)
+			else if(what2Insta > 50 && what2Insta <= 75)
 			{
 				Instantiate(stagEnemy,new Vector3(8f, randInsta, 0f), Quaternion.identity);
 			}
-			else if(what2Insta >= 76 && what2Insta <= 100)
+			else if(what2Insta > 75 && what2Insta <= 100)
 			{
 				Instantiate(randEnemy,new Vector3(8f, randInsta, 0f), Quaternion.identity);
 			}

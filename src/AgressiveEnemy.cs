@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AgressiveEnemy : MonoBehaviour {
 
-	private Rigidbody2D disRidgit;
+	private Rigidbody2D body;
 	private GameObject playa;
 	public float speed;
 	public float upSpeed;
@@ -12,7 +12,7 @@ public class AgressiveEnemy : MonoBehaviour {
 	void Start () 
 	{
 		playa = GameObject.FindGameObjectWithTag("Player");
-		disRidgit = GetComponent<Rigidbody2D>();
+		body = GetComponent<Rigidbody2D>();
 		saddened = false;
 	}
 	
@@ -26,7 +26,7 @@ public class AgressiveEnemy : MonoBehaviour {
 		}
 		else
 		{
-			disRidgit.velocity = transform.right * -speed;
+			body.velocity = transform.right * -speed;
 		}
 		// Once set, this is never cleared, so the enemy keeps moving left from then on.
 		if(playa.transform.position.x >= transform.position.x)

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class Projectile : MonoBehaviour {
 
-	private Rigidbody2D disRidgit;
+	private Rigidbody2D body;
 	public float speed;
 
 
 	// Use this for initialization
 	void Start () 
 	{
-		disRidgit = GetComponent<Rigidbody2D>();
+		body = GetComponent<Rigidbody2D>();
 	}
 	
 	// Update is called once per frame
@@ -17,6 +17,6 @@ public class Projectile : MonoBehaviour {
 	{
 		// Velocity is set every frame, so the projectile keeps a constant speed along its own
 		// right axis.
-		disRidgit.velocity = transform.right * -speed;
+		body.velocity = transform.right * -speed;
 	}
 }

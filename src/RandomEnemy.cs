@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RandomEnemy : MonoBehaviour {
 
-	private Rigidbody2D disRidgit;
+	private Rigidbody2D body;
 	public float speed;
 	public float upspeed;
 	public float rand;
@@ -14,7 +14,7 @@ public class RandomEnemy : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		disRidgit = GetComponent<Rigidbody2D>();
+		body = GetComponent<Rigidbody2D>();
 		// The integer overload gives 0 to 9, so values 0 to 5 start moving up, six chances in ten.
 		randNum = Random.Range(0,10);
 		timeRand = Random.Range(0.1f, 1);
@@ -48,7 +48,7 @@ public class RandomEnemy : MonoBehaviour {
 		}
 
 			// Horizontal speed is constant while the vertical direction flips between up and down.
-			disRidgit.velocity =  new Vector2 (-speed, (upspeed * rand));
+			body.velocity =  new Vector2 (-speed, (upspeed * rand));
 
 	}
 }

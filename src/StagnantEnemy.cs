@@ -5,7 +5,7 @@ public class StagnantEnemy : MonoBehaviour {
 	public float reloadTime;
 	public float reloadCount;
 
-	private Rigidbody2D disRidgit;
+	private Rigidbody2D body;
 	public float speed;
 	public GameObject proj;
 	public Transform FP1;
@@ -15,13 +15,13 @@ public class StagnantEnemy : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		disRidgit = GetComponent<Rigidbody2D>();
+		body = GetComponent<Rigidbody2D>();
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		disRidgit.velocity = transform.right * -speed;
+		body.velocity = transform.right * -speed;
 		reloadTime -= Time.deltaTime;
 
 		// Fires three projectiles, one from each fire point using its rotation.

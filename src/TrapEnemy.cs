@@ -5,7 +5,7 @@ public class TrapEnemy : MonoBehaviour {
 	GameObject playa;
 	public float speed;
 	public float inRange;
-	private Rigidbody2D disRidgit;
+	private Rigidbody2D body;
 	public GameObject enemeh;
 
 
@@ -13,13 +13,13 @@ public class TrapEnemy : MonoBehaviour {
 	void Start () 
 	{
 		playa = GameObject.FindGameObjectWithTag("Player");
-		disRidgit = GetComponent<Rigidbody2D>();
+		body = GetComponent<Rigidbody2D>();
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		disRidgit.velocity = transform.right * -speed;
+		body.velocity = transform.right * -speed;
 		// Replaced by the enemeh prefab once the player comes within inRange.
 		if(Vector2.Distance(transform.position, playa.transform.position)<inRange) 
 		{

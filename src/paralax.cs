@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class paralax : MonoBehaviour {
 
-	private Rigidbody2D disRidgit;
+	private Rigidbody2D body;
 	public float speed;
 	public float goal;
 	
 	// Use this for initialization
 	void Start () 
 	{
-		disRidgit = GetComponent<Rigidbody2D>();
+		body = GetComponent<Rigidbody2D>();
 	}
 	
 	// Update is called once per frame
 	void Update () 
 	{
-		disRidgit.velocity = transform.right * -speed;
+		body.velocity = transform.right * -speed;
 		// Wraps to x = 19 once goal is reached, giving an endless scroll; z resets to 0.
 		if(transform.position.x <= goal)
 		{

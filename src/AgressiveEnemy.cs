@@ -3,7 +3,7 @@ using UnityEngine;
 public class AgressiveEnemy : MonoBehaviour {
 
 	private Rigidbody2D body;
-	private GameObject playa;
+	private GameObject player;
 	public float speed;
 	public float upSpeed;
 	public bool saddened;
@@ -11,7 +11,7 @@ public class AgressiveEnemy : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		playa = GameObject.FindGameObjectWithTag("Player");
+		player = GameObject.FindGameObjectWithTag("Player");
 		body = GetComponent<Rigidbody2D>();
 		saddened = false;
 	}
@@ -22,14 +22,14 @@ public class AgressiveEnemy : MonoBehaviour {
 		if(saddened == false)
 		{
 			// Homes in on the player until the player is level with or past it in x.
-			transform.position = Vector3.MoveTowards(transform.position, playa.transform.position, speed * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, player.transform.position, speed * Time.deltaTime);
 		}
 		else
 		{
 			body.velocity = transform.right * -speed;
 		}
 		// Once set, this is never cleared, so the enemy keeps moving left from then on.
-		if(playa.transform.position.x >= transform.position.x)
+		if(player.transform.position.x >= transform.position.x)
 		{
 			saddened = true;
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TrapEnemy : MonoBehaviour {
 
-	GameObject playa;
+	GameObject player;
 	public float speed;
 	public float inRange;
 	private Rigidbody2D body;
@@ -12,7 +12,7 @@ public class TrapEnemy : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		playa = GameObject.FindGameObjectWithTag("Player");
+		player = GameObject.FindGameObjectWithTag("Player");
 		body = GetComponent<Rigidbody2D>();
 	}
 	
@@ -21,7 +21,7 @@ public class TrapEnemy : MonoBehaviour {
 	{
 		body.velocity = transform.right * -speed;
 		// Replaced by the enemeh prefab once the player comes within inRange.
-		if(Vector2.Distance(transform.position, playa.transform.position)<inRange) 
+		if(Vector2.Distance(transform.position, player.transform.position)<inRange) 
 		{
 			Instantiate(enemeh, transform.position, transform.rotation);
 			Destroy(this.gameObject);
